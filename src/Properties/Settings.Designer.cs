@@ -12,5 +12,16 @@ namespace LicenseActivationGUI.Properties {
                 return defaultInstance;
             }
         }
+        
+        /// <summary>
+        ///   Address of the license server; the operation names are appended to it.
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8731/")]
+        public string LicenseServerUrl {
+            get {
+                return ((string)(this["LicenseServerUrl"]));
+            }
+        }
     }
 }
