@@ -90,8 +90,8 @@ namespace LicenseActivationGUI.Tests
         public void CloseAndExitEndTheProgram()
         {
             foreach (Action<Form> end in new Action<Form>[] {
-                form => Dialogs.Click(form, "buttonClose"),
-                form => ((ToolStripMenuItem)form.MainMenuStrip.Items[0]).DropDownItems[1].PerformClick() })
+                shown => Dialogs.Click(shown, "buttonClose"),
+                shown => ((ToolStripMenuItem)shown.MainMenuStrip.Items[0]).DropDownItems[1].PerformClick() })
             {
                 StudyActivationForm form = Program.CreateForm();
                 using (Timer closer = new Timer())
