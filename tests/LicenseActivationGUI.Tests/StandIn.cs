@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -112,6 +113,12 @@ namespace LicenseActivationGUI.Tests
         public static StudyActivationForm Open(StandIn standIn)
         {
             StudyActivationForm form = Program.CreateForm();
+            // Mono's NotifyIcon(IContainer) does not add the icon to the container, so disposing
+            // the form would leave the tray icon and its balloons to the finalizer, which fails
+            // once the display is gone. Added here as .NET's constructor does.
+            BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+            ((IContainer)typeof(StudyActivationForm).GetField("components", field).GetValue(form))
+                .Add((Component)typeof(StudyActivationForm).GetField("notifyIconBind", field).GetValue(form));
             Assert.Equal(new[] { Refused + "validate refused." }, Answer(form.Show, "OK"));
             Assert.Equal("validate installation=" + Environment.MachineName, standIn.Next());
             return form;
