@@ -31,7 +31,6 @@ namespace StudentLocalization
         /// </summary>
         public string Culture
         {
-            get { return culture.Name; }
             set { culture = new CultureInfo(value); }
         }
 
