@@ -63,6 +63,11 @@ namespace LicenseActivationGUI
         /// from.
         /// </summary>
         private NotifyIcon notifyIconBind;
+        /// <summary>
+        /// Shows the buttons' tooltips. Owned by components, so one is made for the form and
+        /// disposed with it.
+        /// </summary>
+        private ToolTip toolTip1;
 
         /// <summary>
         /// Gets the current locale instance.
@@ -401,35 +406,30 @@ namespace LicenseActivationGUI
         /// </summary>
         private void buttonActivate_MouseHover(object sender, EventArgs e)
         {
-            var toolTip1 = new ToolTip();
             string tip = LOCAL.GetString("ACTIVATIONTOOL_BUTTONTOOLTIP_ACTIVATE", "Please click here if you have just installed the software for the first time or have previously cancelled or deactivated one or all tokens.");
             toolTip1.SetToolTip((Button)sender, tip);
         }
 
         private void buttonCancellation_MouseHover(object sender, EventArgs e)
         {
-            var toolTip1 = new ToolTip();
             string tip = LOCAL.GetString("ACTIVATIONTOOL_BUTTONTOOLTIP_CANCEL", "Please click here to cancel an existing token. This will allow you to activate the token at a later date on this or another PC/Server.");
             toolTip1.SetToolTip((Button)sender, tip);
         }
 
         private void buttonBind_MouseHover(object sender, EventArgs e)
         {
-            var toolTip1 = new ToolTip();
             string tip = LOCAL.GetString("ACTIVATIONTOOL_BUTTONTOOLTIP_BIND", "Please click here to link the activated tokens to a Pridelio License account.  This will ensure that any future upgrade tokens that you are entitled to are sent to the correct account.");
             toolTip1.SetToolTip((Button)sender, tip);
         }
 
         private void buttonUpdateLicenses_MouseHover(object sender, EventArgs e)
         {
-            var toolTip1 = new ToolTip();
             string tip = LOCAL.GetString("ACTIVATIONTOOL_BUTTONTOOLTIP_UPDATELICENSES", "Please click here to retrieve details of all your token entitlement that have been activated on this PC/Server before and the software will reactivate them for you.");
             toolTip1.SetToolTip((Button)sender, tip);
         }
 
         private void buttonUninstall_MouseHover(object sender, EventArgs e)
         {
-            var toolTip1 = new ToolTip();
             string tip = LOCAL.GetString("ACTIVATIONTOOL_BUTTONTOOLTIP_DEACTIVATE_ALL", "Please click here to deactivate all your Pridelio tokens.  This will allow you to move all your tokens to a different PC or overcome any possible token confusion on this PC by starting again.");
             toolTip1.SetToolTip((Button)sender, tip);
         }
@@ -472,6 +472,7 @@ namespace LicenseActivationGUI
             languageToolStripMenuItem = new ToolStripMenuItem();
             exitToolStripMenuItem = new ToolStripMenuItem();
             notifyIconBind = new NotifyIcon(components);
+            toolTip1 = new ToolTip(components);
             ((ISupportInitialize)dataGridViewLicenses).BeginInit();
             menuStripFile.SuspendLayout();
             SuspendLayout();

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -52,6 +54,13 @@ namespace LicenseActivationGUI.Tests
                 Assert.Equal("Token aktivieren", form.Controls["buttonActivate"].Text);
                 Assert.Equal("&Datei", file.Text);
                 Assert.Equal("Läuft ab", Grid(form).Columns[5].HeaderText);
+                // Each hover sets the text on the form's one tooltip, which the form disposes.
+                Control activate = form.Controls["buttonActivate"];
+                MethodInfo hover = typeof(Control).GetMethod("OnMouseHover", BindingFlags.NonPublic | BindingFlags.Instance);
+                hover.Invoke(activate, new object[] { EventArgs.Empty });
+                hover.Invoke(activate, new object[] { EventArgs.Empty });
+                IContainer components = (IContainer)typeof(StudyActivationForm).GetField("components", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.StartsWith("Klicken Sie hier, wenn", components.Components.OfType<ToolTip>().Single().GetToolTip(activate));
                 Assert.StartsWith("Es wurden ungebundene Tokens gefunden.",
                     Dialogs.BalloonShownBy(() => form.UpdateLicensesGrid(new List<License> { new License() })).Text);
                 // The server's refusal is shown with the chosen language's lead-in.
