@@ -149,11 +149,11 @@ namespace LicenseActivationGUI
 
             foreach (KeyValuePair<string, string> kvp in dictToView)
             {
-                ToolStripItem hello = languageToolStripMenuItem.DropDownItems.Add(kvp.Key);
+                ToolStripItem languageItem = languageToolStripMenuItem.DropDownItems.Add(kvp.Key);
                 // ToolStripLanguageItem_Click casts this Tag back to a string, so it must stay the
                 // culture tag.
-                hello.Tag = kvp.Value;
-                hello.Click += new EventHandler(ToolStripLanguageItem_Click);
+                languageItem.Tag = kvp.Value;
+                languageItem.Click += new EventHandler(ToolStripLanguageItem_Click);
             }
 
             // Releases the resource files opened while reading the language names.
