@@ -216,11 +216,10 @@ namespace LicenseActivationGUI
         /// Cuts the culture tag from the file name.
         /// Returns culture or null if no culture tag was found.
         /// </summary>
-        /// <param name="item">File name</param>
+        /// <param name="file">File name</param>
         /// <returns>Culture tag</returns>
-        private string RipCulture(string item)
+        private string RipCulture(string file)
         {
-            string file = item;
             int firstPoint = file.IndexOf(".");
             int lastPoint = file.LastIndexOf(".");
             if (firstPoint != lastPoint)
